@@ -1,0 +1,11 @@
+/// <summary>
+/// Kinds of player action; NONE marks no attack.
+/// </summary>
+public enum AttackType
+{
+	NONE,
+	ATTACK_LIGHT,
+	ATTACK_HARD,
+	SHOOT_ATTACK,
+	JUMP_ACTION
+}

@@ -3,7 +3,7 @@
 /// </summary>
 public enum AttackType
 {
-	NONE,
+	ATTACK_NONE,
 	ATTACK_LIGHT,
 	ATTACK_HARD,
 	SHOOT_ATTACK,

@@ -74,10 +74,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One line of the transcript, headed with the game time.
+		/// One line of the transcript, headed with the game time; building a scene, or what follows a quit, shows nothing.
 		/// </summary>
 		internal static void Print(string text)
 		{
+			if (loading || quit)
+				return;
 			transcript.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0,7:0.00}  {1}", Time.time, text));
 		}
 

@@ -249,8 +249,8 @@ namespace SubtitleTool
 		}
 
 		/// <summary>
-		/// Only when ui is unset is it looked up and given this manager; a ui assigned in the
-		/// inspector does not get localManager here.
+		/// Only when ui is unset is it looked up; a ui found or assigned in the inspector is given
+		/// this manager.
 		/// </summary>
 		void Awake()
 		{
@@ -261,11 +261,8 @@ namespace SubtitleTool
 				{
 					throw new UnityException("Reference to SubtitleUI of this manager is not set and UI is not in his transform hierarchy.");
 				}
-				else
-				{
-					ui.localManager = this;
-				}
 			}
+			ui.localManager = this;
 		}
 
 		/// <summary>

@@ -35,8 +35,8 @@ public class ControlsTutorial : MonoBehaviour {
 		}
 		
 		if(Input.GetKeyDown("escape")){
-			// Escape shows the cursor but keeps it locked.
-			Cursor.lockState = CursorLockMode.Locked;
+			// Escape frees the cursor and shows it.
+			Cursor.lockState = CursorLockMode.None;
 			Cursor.visible = true;
 		}
 	}

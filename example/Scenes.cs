@@ -225,7 +225,7 @@ public static class Scenes
 	/// <summary>
 	/// The subtitle manager with its panel, and the helper whose keys play the test lines.
 	/// </summary>
-	static SubtitleManager Subtitles()
+	public static SubtitleManager Subtitles()
 	{
 		GameObject o = Obj("Titlovi");
 		SubtitleManager m = o.AddComponent<SubtitleManager>();

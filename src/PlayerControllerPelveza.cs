@@ -322,9 +322,9 @@ public class PlayerControllerPelveza : MonoBehaviour {
 		HardAttackSphere.SetActive (false);
 		ShootAttackBox.SetActive (false);
 
-		// Reaching exactly 0 still counts as surviving: hp 10 and damage 10 leave 0 and only play
-		// the hit animation. Going below 0 triggers death.
-		if (HPPlayer.hp - damage >= 0) {
+		// Only a hit that leaves HP above 0 plays the hit animation; reaching 0 or below is death,
+		// as HPManager.TakeDamage counts it.
+		if (HPPlayer.hp - damage > 0) {
 			anim.SetBool(animGotHit, true);
 			HPPlayer.hp -= damage;
 			sliderHP.value = HPPlayer.hp;

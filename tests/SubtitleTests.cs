@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The subtitle manager and its helper alone, as the tavern holds them; F loads another file and shows its
-/// line, G asks for a conversation that has no end.
+/// line, G asks for a conversation that has no end, C cancels after the current line, X cancels now.
 /// </summary>
 public class SubtitleTests
 {
@@ -20,6 +20,12 @@ public class SubtitleTests
 			NaTaster g = m.gameObject.AddComponent<NaTaster>();
 			g.key = "G";
 			g.action = () => m.Load("bez kraja", true);
+			NaTaster c = m.gameObject.AddComponent<NaTaster>();
+			c.key = "C";
+			c.action = m.CancelAfterCurrent;
+			NaTaster x = m.gameObject.AddComponent<NaTaster>();
+			x.key = "X";
+			x.action = m.CancelNow;
 		};
 		return Igra.Play(input, 9);
 	}
@@ -80,5 +86,19 @@ public class SubtitleTests
 			"   0.12  Titl: \"Iz drugog fajla.\"",
 			"   1.12  exception in SubtitleHelper.Update: NullReferenceException: No subtitle with label: single",
 			"   1.22  exception in NaTaster.Update: InvalidOperationException: Can not find 'end' for conversation with label 'bez kraja'");
+	}
+
+	[Fact]
+	public void CancelAfterCurrentLetsTheLinePlayOutAndCancelNowHidesAtOnce()
+	{
+		string t = Play("wait 0.1\npress R\nwait 0.2\npress C\nwait 1.5\npress R\nwait 0.2\npress X\nwait 1");
+
+		Igra.InOrder(t,
+			"   0.12  Titl: \"Dobro vece, krcmaru.\"",
+			"   0.84  hide SubtitlesUI",
+			"   1.82  show SubtitlesUI",
+			"   1.82  SubtitlesUI: plays glas 2",
+			"   2.02  hide SubtitlesUI");
+		Assert.DoesNotContain("gospodaru", t);
 	}
 }

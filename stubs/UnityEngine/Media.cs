@@ -186,7 +186,7 @@ namespace UnityEngine
 
 	public enum TextAnchor
 	{
-		UpperLeft, MiddleCenter
+		MiddleCenter
 	}
 
 	public class GUIStyleState
@@ -229,7 +229,7 @@ namespace UnityEngine
 
 	public enum CursorLockMode
 	{
-		None, Locked, Confined
+		None, Locked
 	}
 
 	public static class Cursor

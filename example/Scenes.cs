@@ -15,7 +15,7 @@ public static class Scenes
 		Engine.Scenes[1] = Kafana;
 	}
 
-	static GameObject Obj(string name, Transform parent = null, float x = 0, float z = 0, bool active = true)
+	public static GameObject Obj(string name, Transform parent = null, float x = 0, float z = 0, bool active = true)
 	{
 		GameObject o = new GameObject(name);
 		o.transform.parent = parent;

@@ -12,24 +12,14 @@ public class ComponentTests
 		return Igra.Play(input, 7);
 	}
 
-	static GameObject Obj(string name, float x, float z, Transform parent = null)
-	{
-		GameObject o = new GameObject(name);
-		o.transform.parent = parent;
-		o.transform.position = new Vector3(x, 0, z);
-		return o;
-	}
-
-	static Vector3 Facing(Transform t) { return t.rotation * Vector3.forward; }
-
 	[Fact]
 	public void BloodSplatsShowInTurnForHalfASecondWhereAsked()
 	{
 		string t = Play(() =>
 		{
-			BloodSplatGen krv = Obj("Krv", 0, 0).AddComponent<BloodSplatGen>();
-			Obj("Krv0", 0, 0, krv.transform).SetActive(false);
-			Obj("Krv1", 0, 0, krv.transform).SetActive(false);
+			BloodSplatGen krv = Scenes.Obj("Krv").AddComponent<BloodSplatGen>();
+			Scenes.Obj("Krv0", krv.transform).SetActive(false);
+			Scenes.Obj("Krv1", krv.transform).SetActive(false);
 			NaTaster b = krv.gameObject.AddComponent<NaTaster>();
 			b.key = "B";
 			b.action = () => BloodSplatGen.instance.GetMeBlood(new Vector3(Time.time, 0, 2), Quaternion.LookRotation(new Vector3(1, 0, 0)));
@@ -38,7 +28,7 @@ public class ComponentTests
 		Igra.InOrder(t, "   0.02  show Krv0", "   0.22  show Krv1", "   0.52  hide Krv0", "   0.72  hide Krv1", "   0.82  show Krv0", "   1.32  hide Krv0");
 		Transform krv0 = BloodSplatGen.instance.transform.GetChild(0);
 		Assert.True(Vector3.Distance(krv0.position, new Vector3(0.82f, 0, 2)) < 0.001f);
-		Assert.True(Vector3.Distance(Facing(krv0), new Vector3(1, 0, 0)) < 0.001f);
+		Assert.True(Vector3.Distance(Igra.Facing(krv0), new Vector3(1, 0, 0)) < 0.001f);
 	}
 
 	[Fact]
@@ -47,19 +37,19 @@ public class ComponentTests
 		Transform straza = null, top = null;
 		Play(() =>
 		{
-			GameObject igrac = Obj("Igrac", 0, 5);
+			GameObject igrac = Scenes.Obj("Igrac", null, 0, 5);
 			igrac.tag = "Player";
 			DummyPlayer d = igrac.AddComponent<DummyPlayer>();
 			d.speed = 2;
-			d.plejerAreaUdarca = Obj("Udarac", 0, 5, igrac.transform);
-			straza = Obj("Straza", 0, 0).transform;
+			d.plejerAreaUdarca = Scenes.Obj("Udarac", igrac.transform, 0, 5);
+			straza = Scenes.Obj("Straza").transform;
 			straza.gameObject.AddComponent<LookAtPlayer>();
-			top = Obj("Top", 10, 0).transform;
+			top = Scenes.Obj("Top", null, 10, 0).transform;
 			top.gameObject.AddComponent<LookAt>().target = straza;
 		}, "axis Horizontal 1\nwait 1");
 
-		Assert.True(Vector3.Distance(Facing(straza), new Vector3(2, 0, 5).normalized) < 0.01f);
-		Assert.True(Vector3.Distance(Facing(top), new Vector3(-1, 0, 0)) < 0.001f);
+		Assert.True(Vector3.Distance(Igra.Facing(straza), new Vector3(2, 0, 5).normalized) < 0.01f);
+		Assert.True(Vector3.Distance(Igra.Facing(top), new Vector3(-1, 0, 0)) < 0.001f);
 	}
 
 	[Fact]
@@ -68,11 +58,11 @@ public class ComponentTests
 		Transform igrac = null;
 		string t = Play(() =>
 		{
-			igrac = Obj("Igrac", 0, 0).transform;
+			igrac = Scenes.Obj("Igrac").transform;
 			igrac.rotation = Quaternion.LookRotation(new Vector3(1, 0, 0));
 			DummyPlayer d = igrac.gameObject.AddComponent<DummyPlayer>();
 			d.speed = 2;
-			d.plejerAreaUdarca = Obj("Udarac", 0, 0, igrac);
+			d.plejerAreaUdarca = Scenes.Obj("Udarac", igrac);
 			d.plejerAreaUdarca.SetActive(false);
 		}, "axis Vertical 1\nwait 1\naxis Vertical 0\nhold Space\nwait 0.2\nrelease Space\nwait 0.2");
 
@@ -85,9 +75,9 @@ public class ComponentTests
 	{
 		string t = Play(() =>
 		{
-			GameObject strip = Obj("Strip", 0, 0);
-			GameObject panel = Obj("Panel", 0, 0, strip.transform);
-			GameObject izlaz = Obj("Izlaz", 0, 5, strip.transform);
+			GameObject strip = Scenes.Obj("Strip");
+			GameObject panel = Scenes.Obj("Panel", strip.transform);
+			GameObject izlaz = Scenes.Obj("Izlaz", strip.transform, 0, 5);
 			izlaz.AddComponent<SphereCollider>().isTrigger = true;
 			ViewportTrigger v = izlaz.AddComponent<ViewportTrigger>();
 			v.viewport = panel;
@@ -95,7 +85,7 @@ public class ComponentTests
 			NaTaster h = izlaz.AddComponent<NaTaster>();
 			h.key = "H";
 			h.action = v.HideViewPort;
-			GameObject igrac = Obj("Igrac", 0, 0);
+			GameObject igrac = Scenes.Obj("Igrac");
 			igrac.AddComponent<CapsuleCollider>();
 			igrac.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 5);
 		}, "press H\nwait 1");

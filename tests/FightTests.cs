@@ -11,8 +11,6 @@ public class FightTests
 
 	static string Repeat(string lines, int times) { return string.Concat(Enumerable.Repeat(lines, times)); }
 
-	static Vector3 Facing(Transform t) { return t.rotation * Vector3.forward; }
-
 	[Fact]
 	public void HeroTurnsRunsJumpsSwingsAndShootsOnlyAfterTheCooldown()
 	{
@@ -41,7 +39,7 @@ public class FightTests
 		Assert.Equal(2, t.Split("SHOOT = true").Length - 1);
 		Transform djoka = GameObject.FindWithTag("Player").transform;
 		// Right and forward of a camera looking along +z is the diagonal between +x and +z.
-		Assert.True(Vector3.Distance(Facing(djoka), new Vector3(0.7071f, 0, 0.7071f)) < 0.05f);
+		Assert.True(Vector3.Distance(Igra.Facing(djoka), new Vector3(0.7071f, 0, 0.7071f)) < 0.05f);
 		Assert.True(djoka.position.z > 1f);
 	}
 
@@ -69,7 +67,7 @@ public class FightTests
 	{
 		Igra.Play(Fajt + "wait 0.2");
 		Transform turcin2 = Physics.OverlapSphere(new Vector3(-5, 0, 4), 0.1f, 1 << 9)[0].transform;
-		Assert.True(Vector3.Distance(Facing(turcin2), new Vector3(5, 0, -4).normalized) < 0.01f);
+		Assert.True(Vector3.Distance(Igra.Facing(turcin2), new Vector3(5, 0, -4).normalized) < 0.01f);
 
 		string t = Igra.Play(Fajt + "wait 4.5\n" + Repeat("press Attack_Light\nwait 0.3\n", 12));
 

@@ -18,6 +18,8 @@ static class Igra
 		return transcript.ToString().Replace("\r", "");
 	}
 
+	public static Vector3 Facing(Transform t) { return t.rotation * Vector3.forward; }
+
 	/// <summary>
 	/// Each line is in the transcript, after the one before it.
 	/// </summary>

@@ -50,11 +50,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float drag;
 
-		public Quaternion rotation
-		{
-			get { return transform.rotation; }
-			set { transform.rotation = value; }
-		}
+		public Quaternion rotation { get { return transform.rotation; } }
 
 		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 
@@ -81,9 +77,14 @@ namespace UnityEngine
 			ignored.Add((layer2, layer1));
 		}
 
+		static List<T> OnActive<T>() where T : Component
+		{
+			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+		}
+
 		static List<Collider> LiveColliders()
 		{
-			return Engine.objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.Live).ToList();
+			return OnActive<Collider>().Where(c => c.enabled).ToList();
 		}
 
 		static bool Overlap(Collider a, Vector3 center, float radius)
@@ -104,12 +105,12 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Step()
 		{
-			foreach (Rigidbody rb in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody rb in OnActive<Rigidbody>())
 			{
 				rb.transform.position += rb.velocity * Time.deltaTime;
 				rb.velocity = rb.velocity * System.Math.Max(0f, 1f - rb.drag * Time.deltaTime);
 			}
-			foreach (NavMeshAgent agent in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<NavMeshAgent>()).ToList())
+			foreach (NavMeshAgent agent in OnActive<NavMeshAgent>())
 				agent.Move();
 
 			List<Collider> live = LiveColliders();

@@ -5,11 +5,14 @@ public class BossWeapon : MonoBehaviour {
     public Transform boss;
     
     /// <summary>
-    /// Assumes anything entering this trigger carries PlayerControllerPelveza; other colliders
-    /// would fail here.
+    /// Hurts only the player; other colliders entering this trigger are passed over.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        other.GetComponent<PlayerControllerPelveza>().AnimGotHit(strength);
+        PlayerControllerPelveza player = other.GetComponent<PlayerControllerPelveza>();
+        if (player != null)
+        {
+            player.AnimGotHit(strength);
+        }
     }
 }

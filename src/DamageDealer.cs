@@ -5,8 +5,7 @@ public class DamageDealer : MonoBehaviour {
     public bool playerWeapon;
 
     /// <summary>
-    /// Player weapons hurt only layer 9 objects; enemy weapons assume whatever they touch is the
-    /// player.
+    /// Player weapons hurt only layer 9 objects; enemy weapons hurt only the player.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -29,7 +28,11 @@ public class DamageDealer : MonoBehaviour {
         }
         else
         {
-            other.GetComponent<PlayerControllerPelveza>().AnimGotHit(amountOfDamage);
+            PlayerControllerPelveza player = other.GetComponent<PlayerControllerPelveza>();
+            if (player != null)
+            {
+                player.AnimGotHit(amountOfDamage);
+            }
         }
     }
 }

@@ -117,6 +117,25 @@ public class FightTests
 	}
 
 	[Fact]
+	public void EnemyWeaponsPassOverABodyThatIsNotThePlayer()
+	{
+		Engine.Scenes[8] = () =>
+		{
+			GameObject sablja = Scenes.Obj("Sablja");
+			sablja.AddComponent<SphereCollider>().isTrigger = true;
+			sablja.AddComponent<DamageDealer>().amountOfDamage = 10;
+			GameObject topuz = Scenes.Obj("Topuz");
+			topuz.AddComponent<SphereCollider>().isTrigger = true;
+			topuz.AddComponent<BossWeapon>().strength = 20;
+			GameObject bure = Scenes.Obj("Bure");
+			bure.AddComponent<CapsuleCollider>();
+			bure.AddComponent<Rigidbody>();
+		};
+
+		Assert.DoesNotContain("exception", Igra.Play("wait 0.1", 8));
+	}
+
+	[Fact]
 	public void HPManagerCountsZeroAsDeadAndRegenerateRaisesHp()
 	{
 		Engine.Scenes[8] = () =>

@@ -152,7 +152,7 @@ public class PlayerControllerPelveza : MonoBehaviour {
 		runSprint		= Input.GetAxis ("Run");
 		attackLight     = Input.GetButtonDown ("Attack_Light");
 		attackHard		= Input.GetButtonDown ("Attack_Hard");
-		jump     		= Input.GetButtonDown ("Jump");
+		jump     		= jump || Input.GetButtonDown ("Jump");
 		shoot    		= Input.GetButtonDown ("Shoot");
 
 		// Values within 0.1 of zero count as idle, which gives a stick dead zone.
@@ -191,6 +191,7 @@ public class PlayerControllerPelveza : MonoBehaviour {
 			// Pushes along world forward, not the facing direction. At speed 0 (idle) the force is
 			// zero. For example, walkSpeed 0.15 and modificator 100 give 15 on +Z.
 			GetComponent<Rigidbody>().AddForce(Vector3.forward*jumpStrengthModificator*speed);
+			jump = false;
 		}
 		else
 			anim.SetBool(animJump, false);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,25 @@ public class FightTests
 		// Right and forward of a camera looking along +z is the diagonal between +x and +z.
 		Assert.True(Vector3.Distance(Igra.Facing(djoka), new Vector3(0.7071f, 0, 0.7071f)) < 0.05f);
 		Assert.True(djoka.position.z > 1f);
+	}
+
+	[Fact]
+	public void AJumpPushesOnceWhenTwoPhysicsStepsFollowOneFrame()
+	{
+		Engine.Scenes[6] = () =>
+		{
+			Scenes.Kafana();
+			PlayerControllerPelveza djoka = GameObject.FindWithTag("Player").GetComponent<PlayerControllerPelveza>();
+			NaTaster k = djoka.gameObject.AddComponent<NaTaster>();
+			k.key = "Jump";
+			// A second physics step before the next frame, as when the frame rate is lower than the physics rate.
+			k.action = () => typeof(PlayerControllerPelveza).GetMethod("FixedUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(djoka, null);
+		};
+
+		Igra.Play("wait 8.2\npress Cancel\nwait 0.1\naxis Vertical 1\nwait 0.5\npress Jump\nwait 1", 6);
+
+		// One push of 15 on +z, slowed by drag 10, carries him 1.5 forward.
+		Assert.InRange(GameObject.FindWithTag("Player").transform.position.z, 1.4f, 1.6f);
 	}
 
 	[Fact]

@@ -89,9 +89,9 @@ namespace SubtitleTool
 		/// </summary>
 		public void LoadActionTrigger(string label, bool isConversation, Action action)
 		{
+			Load("trigger " + label, isConversation);
 			this.action = action;
 			SubscribeOnHideSubtitleEvent(InvokeTriggeredActionWrapper);
-			Load("trigger " + label, isConversation);
 		}
 
 		public void FetchFromFile(string filename)

@@ -1,5 +1,5 @@
 /// <summary>
-/// Kinds of player action; NONE marks no attack.
+/// Kinds of player action; ATTACK_NONE marks no attack.
 /// </summary>
 public enum AttackType
 {

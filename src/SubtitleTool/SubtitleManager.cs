@@ -89,7 +89,7 @@ namespace SubtitleTool
 		/// </summary>
 		public void LoadActionTrigger(string label, bool isConversation, Action action)
 		{
-			Load("trigger " + label, isConversation);
+			Load(SubtitleDataSet.TRIGGER + label, isConversation);
 			this.action = action;
 			SubscribeOnHideSubtitleEvent(InvokeTriggeredActionWrapper);
 		}

@@ -204,7 +204,7 @@ public class ComboCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Keyboard test hook; nothing shown here calls it.
+    /// Keyboard test hook; nothing calls it.
     /// </summary>
     void Test()
     {
